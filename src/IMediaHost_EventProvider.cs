@@ -1,0 +1,322 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Security.Permissions;
+using System.Threading;
+
+namespace BrowseUI
+{
+	/// <summary>
+	/// Backs the IMediaHost_Event events, with one advised sink per handler. Every add and remove
+	/// locks on this instance.
+	/// </summary>
+	internal sealed class IMediaHost_EventProvider : IMediaHost_Event, IDisposable
+	{
+		private IConnectionPointContainer m_ConnectionPointContainer;
+
+		private ArrayList m_aEventSinkHelpers;
+
+		private IConnectionPoint m_ConnectionPoint;
+
+		/// <summary>
+		/// Looked up on the first add only. The ID passed in picks the outgoing interface whose
+		/// connection point is returned.
+		/// </summary>
+		private void Init()
+		{
+			IConnectionPoint pCP = null;
+			Guid riid = new Guid(new byte[]
+			{
+				16,
+				128,
+				80,
+				239,
+				6,
+				200,
+				86,
+				67,
+				132,
+				146,
+				209,
+				94,
+				97,
+				111,
+				111,
+				55
+			});
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
+			this.m_ConnectionPoint = (IConnectionPoint)pCP;
+			// Created together with the connection point and nulled with it, so a null list means
+			// no sink is advised.
+			this.m_aEventSinkHelpers = new ArrayList();
+		}
+
+		/// <summary>
+		/// Stores the cast container and makes no COM call. A non-container fails here with
+		/// InvalidCastException.
+		/// </summary>
+		public IMediaHost_EventProvider(object container)
+		{
+			this.m_ConnectionPointContainer = (IConnectionPointContainer)container;
+		}
+
+		public void add_getMediaPlayer(IMediaHost_getMediaPlayerEventHandler handler)
+		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				// This also runs after the last removal, because removal nulls the connection
+				// point.
+				if (this.m_ConnectionPoint == null)
+				{
+					this.Init();
+				}
+				IMediaHost_SinkHelper iMediaHost_SinkHelper = new IMediaHost_SinkHelper();
+				int num = 0;
+				// Advise runs before the list add, so a failure adds nothing. Calls arriving
+				// before the delegate is set are ignored by the sink.
+				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out num);
+				iMediaHost_SinkHelper.m_dwCookie = num;
+				iMediaHost_SinkHelper.m_getMediaPlayerDelegate = handler;
+				// A handler added twice gets two sinks and runs twice per call.
+				this.m_aEventSinkHelpers.Add(iMediaHost_SinkHelper);
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+		}
+
+		/// <summary>
+		/// Removes only the first matching sink. A null or unknown handler is a no-op.
+		/// </summary>
+		public void remove_getMediaPlayer(IMediaHost_getMediaPlayerEventHandler handler)
+		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				if (this.m_aEventSinkHelpers != null)
+				{
+					int num = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < num; i++)
+					{
+						IMediaHost_SinkHelper iMediaHost_SinkHelper = (IMediaHost_SinkHelper)this.m_aEventSinkHelpers[i];
+						// Sinks for the other methods hold null here and never match.
+						if (iMediaHost_SinkHelper.m_getMediaPlayerDelegate != null && iMediaHost_SinkHelper.m_getMediaPlayerDelegate.Equals(handler))
+						{
+							this.m_aEventSinkHelpers.RemoveAt(i);
+							this.m_ConnectionPoint.Unadvise(iMediaHost_SinkHelper.m_dwCookie);
+							// num is the count before RemoveAt, so num 1 means the list is now
+							// empty.
+							if (num <= 1)
+							{
+								// After release, the next add runs Init again.
+								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								this.m_ConnectionPoint = null;
+								this.m_aEventSinkHelpers = null;
+								break;
+							}
+							break;
+						}
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+		}
+
+		/// <summary>
+		/// Same steps as add_getMediaPlayer, using the playURL slot.
+		/// </summary>
+		public void add_playURL(IMediaHost_playURLEventHandler handler)
+		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				if (this.m_ConnectionPoint == null)
+				{
+					this.Init();
+				}
+				IMediaHost_SinkHelper iMediaHost_SinkHelper = new IMediaHost_SinkHelper();
+				int num = 0;
+				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out num);
+				iMediaHost_SinkHelper.m_dwCookie = num;
+				iMediaHost_SinkHelper.m_playURLDelegate = handler;
+				this.m_aEventSinkHelpers.Add(iMediaHost_SinkHelper);
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+		}
+
+		public void remove_playURL(IMediaHost_playURLEventHandler handler)
+		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				if (this.m_aEventSinkHelpers != null)
+				{
+					int num = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < num; i++)
+					{
+						IMediaHost_SinkHelper iMediaHost_SinkHelper = (IMediaHost_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iMediaHost_SinkHelper.m_playURLDelegate != null && iMediaHost_SinkHelper.m_playURLDelegate.Equals(handler))
+						{
+							this.m_aEventSinkHelpers.RemoveAt(i);
+							this.m_ConnectionPoint.Unadvise(iMediaHost_SinkHelper.m_dwCookie);
+							if (num <= 1)
+							{
+								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								this.m_ConnectionPoint = null;
+								this.m_aEventSinkHelpers = null;
+								break;
+							}
+							break;
+						}
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+		}
+
+		/// <summary>
+		/// Same steps as add_getMediaPlayer, using the addProxy slot.
+		/// </summary>
+		public void add_addProxy(IMediaHost_addProxyEventHandler handler)
+		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				if (this.m_ConnectionPoint == null)
+				{
+					this.Init();
+				}
+				IMediaHost_SinkHelper iMediaHost_SinkHelper = new IMediaHost_SinkHelper();
+				int num = 0;
+				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out num);
+				iMediaHost_SinkHelper.m_dwCookie = num;
+				iMediaHost_SinkHelper.m_addProxyDelegate = handler;
+				this.m_aEventSinkHelpers.Add(iMediaHost_SinkHelper);
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+		}
+
+		public void remove_addProxy(IMediaHost_addProxyEventHandler handler)
+		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				if (this.m_aEventSinkHelpers != null)
+				{
+					int num = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < num; i++)
+					{
+						IMediaHost_SinkHelper iMediaHost_SinkHelper = (IMediaHost_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iMediaHost_SinkHelper.m_addProxyDelegate != null && iMediaHost_SinkHelper.m_addProxyDelegate.Equals(handler))
+						{
+							this.m_aEventSinkHelpers.RemoveAt(i);
+							this.m_ConnectionPoint.Unadvise(iMediaHost_SinkHelper.m_dwCookie);
+							if (num <= 1)
+							{
+								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								this.m_ConnectionPoint = null;
+								this.m_aEventSinkHelpers = null;
+								break;
+							}
+							break;
+						}
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+		}
+
+		/// <summary>
+		/// Same steps as add_getMediaPlayer, using the removeProxy slot.
+		/// </summary>
+		public void add_removeProxy(IMediaHost_removeProxyEventHandler handler)
+		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				if (this.m_ConnectionPoint == null)
+				{
+					this.Init();
+				}
+				IMediaHost_SinkHelper iMediaHost_SinkHelper = new IMediaHost_SinkHelper();
+				int num = 0;
+				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out num);
+				iMediaHost_SinkHelper.m_dwCookie = num;
+				iMediaHost_SinkHelper.m_removeProxyDelegate = handler;
+				this.m_aEventSinkHelpers.Add(iMediaHost_SinkHelper);
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+		}
+
+		public void remove_removeProxy(IMediaHost_removeProxyEventHandler handler)
+		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				if (this.m_aEventSinkHelpers != null)
+				{
+					int num = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < num; i++)
+					{
+						IMediaHost_SinkHelper iMediaHost_SinkHelper = (IMediaHost_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iMediaHost_SinkHelper.m_removeProxyDelegate != null && iMediaHost_SinkHelper.m_removeProxyDelegate.Equals(handler))
+						{
+							this.m_aEventSinkHelpers.RemoveAt(i);
+							this.m_ConnectionPoint.Unadvise(iMediaHost_SinkHelper.m_dwCookie);
+							if (num <= 1)
+							{
+								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								this.m_ConnectionPoint = null;
+								this.m_aEventSinkHelpers = null;
+								break;
+							}
+							break;
+						}
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+		}
+
+		/// <summary>
+		/// Only suppresses finalization. Advised sinks remain until their handlers are removed.
+		/// </summary>
+		public void Dispose()
+		{
+			GC.SuppressFinalize(this);
+		}
+	}
+}
