@@ -35,5 +35,53 @@ namespace BrowseUI
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void detachPlayer();
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_OnOpenStateChange(_mbEvents_OnOpenStateChangeEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_OnOpenStateChange(_mbEvents_OnOpenStateChangeEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_OnPlayStateChange(_mbEvents_OnPlayStateChangeEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_OnPlayStateChange(_mbEvents_OnPlayStateChangeEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_OnShow(_mbEvents_OnShowEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_OnShow(_mbEvents_OnShowEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_OnHide(_mbEvents_OnHideEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_OnHide(_mbEvents_OnHideEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_getMediaPlayer(IMediaHost_getMediaPlayerEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_getMediaPlayer(IMediaHost_getMediaPlayerEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_playURL(IMediaHost_playURLEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_playURL(IMediaHost_playURLEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_addProxy(IMediaHost_addProxyEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_addProxy(IMediaHost_addProxyEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_removeProxy(IMediaHost_removeProxyEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_removeProxy(IMediaHost_removeProxyEventHandler handler);
 	}
 }
