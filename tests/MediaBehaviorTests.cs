@@ -29,8 +29,8 @@ namespace BrowseUI.Tests
 		{
 			MediaBehavior behavior = new MediaBehavior();
 			List<string> calls = new List<string>();
-			Provider<IMediaHost_Event>(behavior).add_playURL((url, mime) => calls.Add(url + " " + mime));
-			_mbEvents_Event events = Provider<_mbEvents_Event>(behavior);
+			MediaBehaviorTests.Provider<IMediaHost_Event>(behavior).add_playURL((url, mime) => calls.Add(url + " " + mime));
+			_mbEvents_Event events = MediaBehaviorTests.Provider<_mbEvents_Event>(behavior);
 			events.add_OnOpenStateChange(() => calls.Add("open"));
 			events.add_OnPlayStateChange(() => calls.Add("play"));
 
@@ -46,7 +46,7 @@ namespace BrowseUI.Tests
 		public void FireEventRunsOnlyThatEventsHandlerUntilItIsRemoved()
 		{
 			MediaBehavior behavior = new MediaBehavior();
-			_mbEvents_Event events = Provider<_mbEvents_Event>(behavior);
+			_mbEvents_Event events = MediaBehaviorTests.Provider<_mbEvents_Event>(behavior);
 			List<contentProxyEvent> fired = new List<contentProxyEvent>();
 			_mbEvents_OnOpenStateChangeEventHandler open = () => fired.Add(contentProxyEvent.OnOpenStateChange);
 			_mbEvents_OnPlayStateChangeEventHandler play = () => fired.Add(contentProxyEvent.OnPlayStateChange);
@@ -81,7 +81,7 @@ namespace BrowseUI.Tests
 		public void OnCreatedPlayerAndDetachPlayerCallTheHostWithTheBehavior()
 		{
 			MediaBehavior behavior = new MediaBehavior();
-			IMediaHost_Event host = Provider<IMediaHost_Event>(behavior);
+			IMediaHost_Event host = MediaBehaviorTests.Provider<IMediaHost_Event>(behavior);
 			List<object> calls = new List<object>();
 			IMediaHost_getMediaPlayerEventHandler getMediaPlayer = (ref object ppPlayer) => calls.Add("getMediaPlayer");
 			IMediaHost_addProxyEventHandler addProxy = proxy => calls.Add(proxy);
@@ -124,7 +124,7 @@ namespace BrowseUI.Tests
 		public void EachAddRunsTheHandlerOnceMoreAndEachRemoveOnceLess()
 		{
 			MediaBehavior behavior = new MediaBehavior();
-			_mbEvents_Event events = Provider<_mbEvents_Event>(behavior);
+			_mbEvents_Event events = MediaBehaviorTests.Provider<_mbEvents_Event>(behavior);
 			int shown = 0;
 			_mbEvents_OnShowEventHandler show = () => shown++;
 
@@ -146,7 +146,7 @@ namespace BrowseUI.Tests
 		public void RemovingTheLastHandlerReleasesThePointAndALaterAddAdvisesAgain()
 		{
 			MediaBehavior behavior = new MediaBehavior();
-			IMediaHost_Event host = Provider<IMediaHost_Event>(behavior);
+			IMediaHost_Event host = MediaBehaviorTests.Provider<IMediaHost_Event>(behavior);
 			List<string> first = new List<string>(), second = new List<string>();
 			IMediaHost_playURLEventHandler toFirst = (url, mime) => first.Add(url);
 			IMediaHost_playURLEventHandler toSecond = (url, mime) => second.Add(url);
