@@ -6,13 +6,10 @@ export LD_LIBRARY_PATH := $(CURDIR)/stubs/browseui$(if $(LD_LIBRARY_PATH),:$(LD_
 STUB = stubs/browseui/libole32.so
 RUNNER = $(shell dotnet nuget locals global-packages -l | sed "s/^global-packages: //")xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 
-.PHONY: build example test
+.PHONY: example test
 
 $(STUB): stubs/browseui/browseui.c
 	gcc -Wall -shared -fPIC -o $@ $<
-
-build: $(STUB)
-	dotnet build src/BrowseUI.csproj
 
 example: $(STUB)
 	@out=$$(dotnet build example/Example.csproj -v q -nologo) || { echo "$$out"; exit 1; }
