@@ -318,10 +318,30 @@ namespace BrowseUI
 		}
 
 		/// <summary>
-		/// Only suppresses finalization. Sinks stay advised until their handlers are removed.
+		/// Unadvises every sink still advised and releases the connection point, as the last removal
+		/// does, so a later add advises again.
 		/// </summary>
 		public void Dispose()
 		{
+			object obj = this;
+			Monitor.Enter(obj);
+			try
+			{
+				if (this.m_ConnectionPoint != null)
+				{
+					foreach (_mbEvents_SinkHelper _mbEvents_SinkHelper in this.m_aEventSinkHelpers)
+					{
+						this.m_ConnectionPoint.Unadvise(_mbEvents_SinkHelper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(this.m_ConnectionPoint);
+					this.m_ConnectionPoint = null;
+					this.m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
 			GC.SuppressFinalize(this);
 		}
 	}
