@@ -9,7 +9,7 @@ namespace BrowseUI
 	/// Dual interface, so calls may bind by vtable order or by DispId. DispIds 1 to 3 must match
 	/// those on MediaBehaviorClass.
 	/// </summary>
-	[TypeLibType((short)4160), ComImport, Guid("BB24BBE0-1EEC-422B-A397-EDBC31FB3A56")]
+	[TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), ComImport, Guid("BB24BBE0-1EEC-422B-A397-EDBC31FB3A56")]
 	public interface IMediaBehavior
 	{
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(1)]

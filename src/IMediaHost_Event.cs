@@ -6,7 +6,7 @@ namespace BrowseUI
 	/// Event interface of the IMediaHost source. The runtime backs it with IMediaHost_EventProvider,
 	/// which advises one sink per added handler.
 	/// </summary>
-	[ComEventInterface(typeof(IMediaHost), typeof(IMediaHost_EventProvider)), TypeLibType((short)16), ComVisible(false)]
+	[ComEventInterface(typeof(IMediaHost), typeof(IMediaHost_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
 	public interface IMediaHost_Event
 	{
 		void add_getMediaPlayer(IMediaHost_getMediaPlayerEventHandler handler);

@@ -9,7 +9,7 @@ namespace BrowseUI
 	/// Dual interface whose DispIds 16 and 17 must match MediaItemClass. Returned BSTRs arrive as
 	/// managed strings.
 	/// </summary>
-	[ComImport, Guid("BB24BBE1-1EEC-422B-A397-EDBC31FB3A56"), TypeLibType((short)4160)]
+	[ComImport, Guid("BB24BBE1-1EEC-422B-A397-EDBC31FB3A56"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
 	public interface IMediaItem
 	{
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(16)]

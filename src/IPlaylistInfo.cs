@@ -9,7 +9,7 @@ namespace BrowseUI
 	/// Same signatures as IMediaItem but with DispIds 20 and 21. The two interfaces therefore
 	/// cannot be swapped when calling through dispatch.
 	/// </summary>
-	[TypeLibType((short)4160), ComImport, Guid("BB24BBE2-1EEC-422B-A397-EDBC31FB3A56")]
+	[TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), ComImport, Guid("BB24BBE2-1EEC-422B-A397-EDBC31FB3A56")]
 	public interface IPlaylistInfo
 	{
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(20)]

@@ -9,7 +9,7 @@ namespace BrowseUI
 	/// The source list is NUL-separated and ends in a double NUL. It names _mbEvents and
 	/// IMediaHost, whose events surface through _mbEvents_Event and IMediaHost_Event.
 	/// </summary>
-	[ComImport, Guid("BB24BBFF-1EEC-422B-A397-EDBC31FB3A56"), ComSourceInterfaces("BrowseUI._mbEvents\0BrowseUI.IMediaHost\0\0"), TypeLibType((short)2), ClassInterface(ClassInterfaceType.None)]
+	[ComImport, Guid("BB24BBFF-1EEC-422B-A397-EDBC31FB3A56"), ComSourceInterfaces("BrowseUI._mbEvents\0BrowseUI.IMediaHost\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
 	public class MediaBehaviorClass : IMediaBehavior, MediaBehavior, _mbEvents_Event, IContentProxy, IMediaHost_Event
 	{
 		/// <summary>

@@ -8,7 +8,7 @@ namespace BrowseUI
 	/// <summary>
 	/// Declares no event source, so it offers no events. Its DispIds 16 and 17 match IMediaItem.
 	/// </summary>
-	[ComImport, Guid("BB24BBFE-1EEC-422B-A397-EDBC31FB3A56"), TypeLibType((short)2), ClassInterface(ClassInterfaceType.None)]
+	[ComImport, Guid("BB24BBFE-1EEC-422B-A397-EDBC31FB3A56"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
 	public class MediaItemClass : IMediaItem, MediaItem
 	{
 		[DispId(16), MethodImpl(MethodImplOptions.InternalCall)]

@@ -9,7 +9,7 @@ namespace BrowseUI
 	/// Dispatch-only source interface. Calls bind by DispIds 4001 to 4004, not by method order, so
 	/// those numbers must not change.
 	/// </summary>
-	[ComImport, Guid("BB24BBEF-1EEC-422B-A397-EDBC31FB3A56"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType((short)4112)]
+	[ComImport, Guid("BB24BBEF-1EEC-422B-A397-EDBC31FB3A56"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
 	public interface _mbEvents
 	{
 		[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(4001)]

@@ -6,7 +6,7 @@ namespace BrowseUI
 	/// Event interface of the _mbEvents source. The runtime backs it with _mbEvents_EventProvider,
 	/// which advises one sink per added handler.
 	/// </summary>
-	[ComEventInterface(typeof(_mbEvents), typeof(_mbEvents_EventProvider)), TypeLibType((short)16), ComVisible(false)]
+	[ComEventInterface(typeof(_mbEvents), typeof(_mbEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
 	public interface _mbEvents_Event
 	{
 		void add_OnOpenStateChange(_mbEvents_OnOpenStateChangeEventHandler handler);
