@@ -26,7 +26,6 @@ namespace BrowseUI
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint pCP = null;
 			Guid riid = new Guid(new byte[]
 			{
 				16,
@@ -46,8 +45,7 @@ namespace BrowseUI
 				111,
 				55
 			});
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-			this.m_ConnectionPoint = (IConnectionPoint)pCP;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out this.m_ConnectionPoint);
 			// Created together with the connection point and nulled with it, so a null list means
 			// no sink is advised.
 			this.m_aEventSinkHelpers = new ArrayList();
@@ -64,8 +62,7 @@ namespace BrowseUI
 
 		public void add_getMediaPlayer(IMediaHost_getMediaPlayerEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				// This also runs after the last removal, because removal nulls the connection
@@ -86,7 +83,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -95,8 +92,7 @@ namespace BrowseUI
 		/// </summary>
 		public void remove_getMediaPlayer(IMediaHost_getMediaPlayerEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_aEventSinkHelpers != null)
@@ -127,7 +123,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -136,8 +132,7 @@ namespace BrowseUI
 		/// </summary>
 		public void add_playURL(IMediaHost_playURLEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_ConnectionPoint == null)
@@ -153,14 +148,13 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
 		public void remove_playURL(IMediaHost_playURLEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_aEventSinkHelpers != null)
@@ -187,7 +181,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -196,8 +190,7 @@ namespace BrowseUI
 		/// </summary>
 		public void add_addProxy(IMediaHost_addProxyEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_ConnectionPoint == null)
@@ -213,14 +206,13 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
 		public void remove_addProxy(IMediaHost_addProxyEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_aEventSinkHelpers != null)
@@ -247,7 +239,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -256,8 +248,7 @@ namespace BrowseUI
 		/// </summary>
 		public void add_removeProxy(IMediaHost_removeProxyEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_ConnectionPoint == null)
@@ -273,14 +264,13 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
 		public void remove_removeProxy(IMediaHost_removeProxyEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_aEventSinkHelpers != null)
@@ -307,7 +297,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -317,8 +307,7 @@ namespace BrowseUI
 		/// </summary>
 		public void Dispose()
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_ConnectionPoint != null)
@@ -334,7 +323,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 			GC.SuppressFinalize(this);
 		}

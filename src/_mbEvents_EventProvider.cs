@@ -26,7 +26,6 @@ namespace BrowseUI
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint pCP = null;
 			Guid riid = new Guid(new byte[]
 			{
 				239,
@@ -46,8 +45,7 @@ namespace BrowseUI
 				58,
 				86
 			});
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-			this.m_ConnectionPoint = (IConnectionPoint)pCP;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out this.m_ConnectionPoint);
 			// The list lives and dies with the connection point. A null list therefore means
 			// nothing is currently advised.
 			this.m_aEventSinkHelpers = new ArrayList();
@@ -64,8 +62,7 @@ namespace BrowseUI
 
 		public void add_OnOpenStateChange(_mbEvents_OnOpenStateChangeEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				// This also runs again after the last handler was removed, because removal nulls
@@ -88,7 +85,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -98,8 +95,7 @@ namespace BrowseUI
 		/// </summary>
 		public void remove_OnOpenStateChange(_mbEvents_OnOpenStateChangeEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_aEventSinkHelpers != null)
@@ -133,7 +129,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -142,8 +138,7 @@ namespace BrowseUI
 		/// </summary>
 		public void add_OnPlayStateChange(_mbEvents_OnPlayStateChangeEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_ConnectionPoint == null)
@@ -159,14 +154,13 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
 		public void remove_OnPlayStateChange(_mbEvents_OnPlayStateChangeEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_aEventSinkHelpers != null)
@@ -193,7 +187,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -202,8 +196,7 @@ namespace BrowseUI
 		/// </summary>
 		public void add_OnShow(_mbEvents_OnShowEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_ConnectionPoint == null)
@@ -219,14 +212,13 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
 		public void remove_OnShow(_mbEvents_OnShowEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_aEventSinkHelpers != null)
@@ -253,7 +245,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -262,8 +254,7 @@ namespace BrowseUI
 		/// </summary>
 		public void add_OnHide(_mbEvents_OnHideEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_ConnectionPoint == null)
@@ -279,14 +270,13 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
 		public void remove_OnHide(_mbEvents_OnHideEventHandler handler)
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_aEventSinkHelpers != null)
@@ -313,7 +303,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 		}
 
@@ -323,8 +313,7 @@ namespace BrowseUI
 		/// </summary>
 		public void Dispose()
 		{
-			object obj = this;
-			Monitor.Enter(obj);
+			Monitor.Enter(this);
 			try
 			{
 				if (this.m_ConnectionPoint != null)
@@ -340,7 +329,7 @@ namespace BrowseUI
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(this);
 			}
 			GC.SuppressFinalize(this);
 		}
