@@ -26,25 +26,7 @@ namespace BrowseUI
 		/// </summary>
 		private void Init()
 		{
-			Guid riid = new Guid(new byte[]
-			{
-				16,
-				128,
-				80,
-				239,
-				6,
-				200,
-				86,
-				67,
-				132,
-				146,
-				209,
-				94,
-				97,
-				111,
-				111,
-				55
-			});
+			Guid riid = typeof(IMediaHost).GUID;
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out this.m_ConnectionPoint);
 			// Created together with the connection point and nulled with it, so a null list means
 			// no sink is advised.

@@ -26,25 +26,7 @@ namespace BrowseUI
 		/// </summary>
 		private void Init()
 		{
-			Guid riid = new Guid(new byte[]
-			{
-				239,
-				187,
-				36,
-				187,
-				236,
-				30,
-				43,
-				66,
-				163,
-				151,
-				237,
-				188,
-				49,
-				251,
-				58,
-				86
-			});
+			Guid riid = typeof(_mbEvents).GUID;
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out this.m_ConnectionPoint);
 			// The list lives and dies with the connection point. A null list therefore means
 			// nothing is currently advised.
