@@ -54,11 +54,11 @@ namespace BrowseUI
 					this.Init();
 				}
 				IMediaHost_SinkHelper iMediaHost_SinkHelper = new IMediaHost_SinkHelper();
-				int num = 0;
+				int cookie = 0;
 				// Advise runs before the list add, so a failure adds nothing. Calls arriving
 				// before the delegate is set are ignored by the sink.
-				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out num);
-				iMediaHost_SinkHelper.m_dwCookie = num;
+				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out cookie);
+				iMediaHost_SinkHelper.m_dwCookie = cookie;
 				iMediaHost_SinkHelper.m_getMediaPlayerDelegate = handler;
 				// A handler added twice gets two sinks and runs twice per call.
 				this.m_aEventSinkHelpers.Add(iMediaHost_SinkHelper);
@@ -79,8 +79,8 @@ namespace BrowseUI
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
-					for (int i = 0; i < num; i++)
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
 					{
 						IMediaHost_SinkHelper iMediaHost_SinkHelper = (IMediaHost_SinkHelper)this.m_aEventSinkHelpers[i];
 						// Sinks for the other methods hold null here and never match.
@@ -88,9 +88,9 @@ namespace BrowseUI
 						{
 							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iMediaHost_SinkHelper.m_dwCookie);
-							// num is the count before RemoveAt, so num 1 means the list is now
+							// count is taken before RemoveAt, so count 1 means the list is now
 							// empty.
-							if (num <= 1)
+							if (count <= 1)
 							{
 								// After release, the next add runs Init again.
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -122,9 +122,9 @@ namespace BrowseUI
 					this.Init();
 				}
 				IMediaHost_SinkHelper iMediaHost_SinkHelper = new IMediaHost_SinkHelper();
-				int num = 0;
-				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out num);
-				iMediaHost_SinkHelper.m_dwCookie = num;
+				int cookie = 0;
+				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out cookie);
+				iMediaHost_SinkHelper.m_dwCookie = cookie;
 				iMediaHost_SinkHelper.m_playURLDelegate = handler;
 				this.m_aEventSinkHelpers.Add(iMediaHost_SinkHelper);
 			}
@@ -141,15 +141,15 @@ namespace BrowseUI
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
-					for (int i = 0; i < num; i++)
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
 					{
 						IMediaHost_SinkHelper iMediaHost_SinkHelper = (IMediaHost_SinkHelper)this.m_aEventSinkHelpers[i];
 						if (iMediaHost_SinkHelper.m_playURLDelegate != null && iMediaHost_SinkHelper.m_playURLDelegate.Equals(handler))
 						{
 							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iMediaHost_SinkHelper.m_dwCookie);
-							if (num <= 1)
+							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
@@ -180,9 +180,9 @@ namespace BrowseUI
 					this.Init();
 				}
 				IMediaHost_SinkHelper iMediaHost_SinkHelper = new IMediaHost_SinkHelper();
-				int num = 0;
-				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out num);
-				iMediaHost_SinkHelper.m_dwCookie = num;
+				int cookie = 0;
+				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out cookie);
+				iMediaHost_SinkHelper.m_dwCookie = cookie;
 				iMediaHost_SinkHelper.m_addProxyDelegate = handler;
 				this.m_aEventSinkHelpers.Add(iMediaHost_SinkHelper);
 			}
@@ -199,15 +199,15 @@ namespace BrowseUI
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
-					for (int i = 0; i < num; i++)
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
 					{
 						IMediaHost_SinkHelper iMediaHost_SinkHelper = (IMediaHost_SinkHelper)this.m_aEventSinkHelpers[i];
 						if (iMediaHost_SinkHelper.m_addProxyDelegate != null && iMediaHost_SinkHelper.m_addProxyDelegate.Equals(handler))
 						{
 							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iMediaHost_SinkHelper.m_dwCookie);
-							if (num <= 1)
+							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
@@ -238,9 +238,9 @@ namespace BrowseUI
 					this.Init();
 				}
 				IMediaHost_SinkHelper iMediaHost_SinkHelper = new IMediaHost_SinkHelper();
-				int num = 0;
-				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out num);
-				iMediaHost_SinkHelper.m_dwCookie = num;
+				int cookie = 0;
+				this.m_ConnectionPoint.Advise(iMediaHost_SinkHelper, out cookie);
+				iMediaHost_SinkHelper.m_dwCookie = cookie;
 				iMediaHost_SinkHelper.m_removeProxyDelegate = handler;
 				this.m_aEventSinkHelpers.Add(iMediaHost_SinkHelper);
 			}
@@ -257,15 +257,15 @@ namespace BrowseUI
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
-					for (int i = 0; i < num; i++)
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
 					{
 						IMediaHost_SinkHelper iMediaHost_SinkHelper = (IMediaHost_SinkHelper)this.m_aEventSinkHelpers[i];
 						if (iMediaHost_SinkHelper.m_removeProxyDelegate != null && iMediaHost_SinkHelper.m_removeProxyDelegate.Equals(handler))
 						{
 							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iMediaHost_SinkHelper.m_dwCookie);
-							if (num <= 1)
+							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;

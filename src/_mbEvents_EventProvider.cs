@@ -54,12 +54,12 @@ namespace BrowseUI
 					this.Init();
 				}
 				_mbEvents_SinkHelper _mbEvents_SinkHelper = new _mbEvents_SinkHelper();
-				int num = 0;
+				int cookie = 0;
 				// Advise comes before the list add, so a failing Advise leaves the list unchanged.
 				// An event fired before the delegate is stored is dropped by the sink's null
 				// check.
-				this.m_ConnectionPoint.Advise(_mbEvents_SinkHelper, out num);
-				_mbEvents_SinkHelper.m_dwCookie = num;
+				this.m_ConnectionPoint.Advise(_mbEvents_SinkHelper, out cookie);
+				_mbEvents_SinkHelper.m_dwCookie = cookie;
 				_mbEvents_SinkHelper.m_OnOpenStateChangeDelegate = handler;
 				// Adding the same handler twice advises two sinks, and the handler then runs twice
 				// per event.
@@ -82,8 +82,8 @@ namespace BrowseUI
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
-					for (int i = 0; i < num; i++)
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
 					{
 						_mbEvents_SinkHelper _mbEvents_SinkHelper = (_mbEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 						// Sinks created for other events hold null in this slot, so they never
@@ -93,9 +93,9 @@ namespace BrowseUI
 							this.m_aEventSinkHelpers.RemoveAt(i);
 							// Unadvise uses the cookie saved when this sink was advised.
 							this.m_ConnectionPoint.Unadvise(_mbEvents_SinkHelper.m_dwCookie);
-							// num was counted before RemoveAt. So with num 1, the sink just
+							// count was taken before RemoveAt. So with count 1, the sink just
 							// removed was the only one and the list is now empty.
-							if (num <= 1)
+							if (count <= 1)
 							{
 								// Once released, the next add calls Init for a fresh connection
 								// point.
@@ -128,9 +128,9 @@ namespace BrowseUI
 					this.Init();
 				}
 				_mbEvents_SinkHelper _mbEvents_SinkHelper = new _mbEvents_SinkHelper();
-				int num = 0;
-				this.m_ConnectionPoint.Advise(_mbEvents_SinkHelper, out num);
-				_mbEvents_SinkHelper.m_dwCookie = num;
+				int cookie = 0;
+				this.m_ConnectionPoint.Advise(_mbEvents_SinkHelper, out cookie);
+				_mbEvents_SinkHelper.m_dwCookie = cookie;
 				_mbEvents_SinkHelper.m_OnPlayStateChangeDelegate = handler;
 				this.m_aEventSinkHelpers.Add(_mbEvents_SinkHelper);
 			}
@@ -147,15 +147,15 @@ namespace BrowseUI
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
-					for (int i = 0; i < num; i++)
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
 					{
 						_mbEvents_SinkHelper _mbEvents_SinkHelper = (_mbEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 						if (_mbEvents_SinkHelper.m_OnPlayStateChangeDelegate != null && _mbEvents_SinkHelper.m_OnPlayStateChangeDelegate.Equals(handler))
 						{
 							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(_mbEvents_SinkHelper.m_dwCookie);
-							if (num <= 1)
+							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
@@ -186,9 +186,9 @@ namespace BrowseUI
 					this.Init();
 				}
 				_mbEvents_SinkHelper _mbEvents_SinkHelper = new _mbEvents_SinkHelper();
-				int num = 0;
-				this.m_ConnectionPoint.Advise(_mbEvents_SinkHelper, out num);
-				_mbEvents_SinkHelper.m_dwCookie = num;
+				int cookie = 0;
+				this.m_ConnectionPoint.Advise(_mbEvents_SinkHelper, out cookie);
+				_mbEvents_SinkHelper.m_dwCookie = cookie;
 				_mbEvents_SinkHelper.m_OnShowDelegate = handler;
 				this.m_aEventSinkHelpers.Add(_mbEvents_SinkHelper);
 			}
@@ -205,15 +205,15 @@ namespace BrowseUI
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
-					for (int i = 0; i < num; i++)
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
 					{
 						_mbEvents_SinkHelper _mbEvents_SinkHelper = (_mbEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 						if (_mbEvents_SinkHelper.m_OnShowDelegate != null && _mbEvents_SinkHelper.m_OnShowDelegate.Equals(handler))
 						{
 							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(_mbEvents_SinkHelper.m_dwCookie);
-							if (num <= 1)
+							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
@@ -244,9 +244,9 @@ namespace BrowseUI
 					this.Init();
 				}
 				_mbEvents_SinkHelper _mbEvents_SinkHelper = new _mbEvents_SinkHelper();
-				int num = 0;
-				this.m_ConnectionPoint.Advise(_mbEvents_SinkHelper, out num);
-				_mbEvents_SinkHelper.m_dwCookie = num;
+				int cookie = 0;
+				this.m_ConnectionPoint.Advise(_mbEvents_SinkHelper, out cookie);
+				_mbEvents_SinkHelper.m_dwCookie = cookie;
 				_mbEvents_SinkHelper.m_OnHideDelegate = handler;
 				this.m_aEventSinkHelpers.Add(_mbEvents_SinkHelper);
 			}
@@ -263,15 +263,15 @@ namespace BrowseUI
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
-					for (int i = 0; i < num; i++)
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
 					{
 						_mbEvents_SinkHelper _mbEvents_SinkHelper = (_mbEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 						if (_mbEvents_SinkHelper.m_OnHideDelegate != null && _mbEvents_SinkHelper.m_OnHideDelegate.Equals(handler))
 						{
 							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(_mbEvents_SinkHelper.m_dwCookie);
-							if (num <= 1)
+							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
